@@ -1,0 +1,24 @@
+using UnityEngine;
+
+public class Rocked1 : MonoBehaviour
+{
+    public PhaseChecking phasechecking;
+    public StageClearP stageclearp;
+
+    public int a = 0;
+
+    void Update()
+    {
+        if (stageclearp.Rocked == 1 && a < 5)
+        {
+            Rigidbody R = GetComponent<Rigidbody>();
+            R.AddTorque(new Vector3(Random.Range(-5, 5), Random.Range(-5, 5), Random.Range(-5, 5)));
+            R.useGravity = true;
+            ++a;
+        }
+        else
+        {
+            a = 0;
+        }
+    }
+}
