@@ -39,6 +39,11 @@ public class Play
         return Line;
     }
 
+    public DataSave.StageData Stored()
+    {
+        using (FileStream file = File.OpenRead(Path.Combine(Folder, "playerInfo.dat"))) return DataSave.StageData.Read(file);
+    }
+
     public static T Get<T>(string name = null) =>
         Host.Objects.Where(o => name == null || o.name == name).Select(o => o.GetComponent<T>()).First(c => c != null);
 
