@@ -75,6 +75,14 @@ public class Play
         Until(2.5f, 1);
         for (int i = 0; i < 40 && Phase != 3; i++) Do("wait 0.5", "tap");
         Assert.Equal(3f, Phase);
+        Do("wait 0.1");
+    }
+
+    public void Back()
+    {
+        Do("button BackButton");
+        Until(2, 3);
+        Do("wait 0.1");
     }
 
     // Presses Clear, closes the clear text and waits until the board is back.
