@@ -28,7 +28,7 @@ public class Play
 
     public void Restart()
     {
-        Host.Out = TextWriter.Null;
+        Host.Out = new StringWriter();
         Host.Start("Load");
         Do("wait 0.2");
     }
@@ -36,6 +36,7 @@ public class Play
     public string Do(params string[] commands)
     {
         foreach (string command in commands) Line = Game.Run(command);
+        Assert.DoesNotContain("Exception", Host.Out.ToString());
         return Line;
     }
 
@@ -75,6 +76,22 @@ public class Play
         Until(2.5f, 1);
         for (int i = 0; i < 40 && Phase != 3; i++) Do("wait 0.5", "tap");
         Assert.Equal(3f, Phase);
+        Do("wait 0.1");
+    }
+
+    // Sets the camera's angles and distance (the size, for the orthographic camera) as an orbit would.
+    public void View(float horizontal, float vertical, float distance)
+    {
+        if (Host.Find("Ocamera").activeSelf)
+        {
+            CameraMovingO ortho = Get<CameraMovingO>();
+            (ortho.HorizontalAngle, ortho.VerticalAngle, ortho.Ocamera.orthographicSize) = (horizontal, vertical, distance);
+        }
+        else
+        {
+            CameraMoving camera = Get<CameraMoving>();
+            (camera.HorizontalAngle, camera.VerticalAngle, camera.CDistance) = (horizontal, vertical, distance);
+        }
         Do("wait 0.1");
     }
 
