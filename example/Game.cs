@@ -278,7 +278,7 @@ public static class Game
 
     static T Find<T>() => Host.Objects.Select(o => o.GetComponent<T>()).FirstOrDefault(c => c != null);
 
-    static string V(float v) => v.ToString("0.###", CultureInfo.InvariantCulture);
+    static string V(float v) => (v + 0f).ToString("0.###", CultureInfo.InvariantCulture);
 
     // What the player would see: one line of key=value fields.
     public static string State()

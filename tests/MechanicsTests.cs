@@ -53,10 +53,7 @@ public class MechanicsTests
         Assert.False(Host.Find("StageCreation").activeSelf);
         Assert.Equal(40, Host.Find("Door22").transform.position.y);
         Assert.Equal(3f, Play.Phase);
-        play.Do("button ClearButton", "wait 2.5");
-        Assert.Equal("Clear text 30.", Play.Texts);
-        play.Do("tap");
-        play.Until(2, 5);
+        Assert.Equal("Clear text 30.", play.Clear());
         Assert.Equal("G22", Play.Field(play.Line, "medals"));
         Assert.Equal((1f, 1), (play.Stored().StageClear[21], play.Stored().StageHave[27]));
 
@@ -90,10 +87,7 @@ public class MechanicsTests
         play.Do("wait 3");
         Assert.Equal(0, RocksUp());
         play.View(0, 26, 80);
-        play.Do("button ClearButton", "wait 2.5");
-        Assert.Equal("Clear text 26.", Play.Texts);
-        play.Do("tap");
-        play.Until(2, 5);
+        Assert.Equal("Clear text 26.", play.Clear());
         play.Do("wait 0.1");
         Assert.Equal(27, RocksUp());
         Assert.Equal(new Vector3(0, 58, 9), Host.Find("Rocked1").transform.position);
@@ -107,10 +101,7 @@ public class MechanicsTests
         }
         play.Do("wait 4.6");
         play.View(0, 26, 80);
-        play.Do("button ClearButton", "wait 2.5");
-        Assert.Equal("Clear text 27.", Play.Texts);
-        play.Do("tap");
-        play.Until(2, 5);
+        Assert.Equal("Clear text 27.", play.Clear());
         Assert.Equal(1, play.Stored().StageHave[21]);
     }
 
@@ -156,10 +147,8 @@ public class MechanicsTests
         Assert.Equal(Play.Camera, standing);
         play.View(318, 5, 28);
         Assert.Equal(standing, Host.Find("ICameraDM").transform.position);
-        play.Do("wait 1.5", "button ClearButton", "wait 2.5");
-        Assert.Equal("Clear text 23.", Play.Texts);
-        play.Do("tap");
-        play.Until(2, 5);
+        play.Do("wait 1.5");
+        Assert.Equal("Clear text 23.", play.Clear());
         Assert.Equal("1" + new string('0', 16) + "1000001110", Have(play).Substring(0, 27));
 
         play.Enter(25);
@@ -192,10 +181,7 @@ public class MechanicsTests
         play.ToBoard();
         play.Enter(28);
         play.View(0, 45, 70);
-        play.Do("button ClearButton", "wait 2.5");
-        Assert.Equal("Clear text 31.", Play.Texts);
-        play.Do("tap");
-        play.Until(2, 5);
+        Assert.Equal("Clear text 31.", play.Clear());
         Assert.Equal("1" + new string('0', 26) + "1", Have(play));
     }
 

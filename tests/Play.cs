@@ -102,12 +102,15 @@ public class Play
         Do("wait 0.1");
     }
 
-    // Presses Clear, closes the clear text and waits until the board is back.
-    public void Clear(string press = "button ClearButton")
+    // Presses Clear, reads the clear text, closes it and waits until the board is back.
+    public string Clear(string press = "button ClearButton")
     {
         Do(press);
         Assert.Equal(2.9f, Phase);
-        for (int i = 0; i < 10 && Phase == 2.9f; i++) Do("wait 0.5", "tap");
-        Until(2);
+        Do("wait 2.5");
+        string text = Texts;
+        for (int i = 0; i < 10 && Phase == 2.9f; i++) Do("tap", "wait 0.5");
+        Until(2, 5);
+        return text;
     }
 }

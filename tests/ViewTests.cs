@@ -45,10 +45,8 @@ public class ViewTests
         Assert.Equal(new Vector3(-31.36f, 2.75f, 0), Play.Camera);
 
         play.Enter(21);
-        play.Do("zoom 183", "orbit 1150 350", "button ClearButton", "wait 2.5");
-        Assert.Equal("Clear text 22.", Play.Texts);
-        play.Do("tap");
-        play.Until(2, 5);
+        play.Do("zoom 183", "orbit 1150 350");
+        Assert.Equal("Clear text 22.", play.Clear());
         Assert.Equal(1, play.Stored().StageHave[24]);
         Assert.Equal("G9,G21", Play.Field(play.Line, "medals"));
     }
@@ -113,17 +111,14 @@ public class ViewTests
         Assert.Equal(new Vector3(-15, 121, 15), Host.Find("MovePuzzle7").transform.position);
         Assert.Equal(8f, Play.Get<Light>().intensity);
         Assert.True(Play.Get<PuzzleManage>().open);
-        play.Do("button ClearButton", "wait 2.5");
-        Assert.Equal("Clear text 28.", Play.Texts);
-        play.Do("tap");
-        play.Until(2, 5);
+        Assert.Equal("Clear text 28.", play.Clear());
         play.Do("wait 0.1");
         Assert.Equal(new Vector3(0, 70, 0), Host.Find("MovePuzzle7").transform.position);
 
         Play.Save.StageClear[22] = 1;
         play.Enter(27);
         foreach (string step in Solution.Append("MovePuzzle7 ArrowZ1")) Move(play, step);
-        play.Do("zoom 100", "orbit 675 275", "button ClearButton", "wait 2.5");
-        Assert.Equal("Clear text 29.", Play.Texts);
+        play.Do("zoom 100", "orbit 675 275");
+        Assert.Equal("Clear text 29.", play.Clear());
     }
 }
