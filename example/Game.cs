@@ -105,7 +105,11 @@ public static class Game
         O("ICameraDM", active: false);
         A<LookTarget>("LookTarget", 0, 91, 0, O("LookTargetParent", 0, 90, 0));
 
-        A<PhaseChecking>("PhaseChecking");
+        foreach (Type script in new[] { typeof(PhaseChecking), typeof(Tutorial), typeof(GameStart), typeof(MoveToSS), typeof(MoveToSound),
+            typeof(MoveBack), typeof(MusicBoxScreen), typeof(MusicNumberUp), typeof(MusicNumberDown), typeof(StageSelect), typeof(CameraSwitching),
+            typeof(Invisible), typeof(EndGame), typeof(Hint), typeof(ClearButton), typeof(BackButton), typeof(MedalAttacher), typeof(SICamera),
+            typeof(RollBack), typeof(RP1), typeof(PuzzleManage) })
+            O(script.Name).AddComponent(script);
         DataSave datasave = A<DataSave>("DataSave");
         datasave.StageHave[0] = 1;
         A<BGMSetting>("BGMSetting", 0, 19, 36.5f).BGMvol = 0.5f;
@@ -113,34 +117,14 @@ public static class Game
         GameObject prefabs = O("Prefabs", active: false);
         O("Medal", parent: prefabs);
         O("Medal_Silver", parent: prefabs);
-        A<Tutorial>("Tutorial");
-        A<GameStart>("GameStart");
-        A<MoveToSS>("MoveToSS");
-        A<MoveToSound>("MoveToSound");
-        A<MoveBack>("MoveBack");
-        A<MusicBoxScreen>("MusicBoxScreen");
-        A<MusicNumberUp>("MusicNumberUp");
-        A<MusicNumberDown>("MusicNumberDown");
-        A<StageSelect>("StageSelect");
-        A<CameraSwitching>("CameraSwitching");
         A<Magnifier>("Magnifier", -500, 0, 0);
         O("Gauge", active: false);
-        A<Invisible>("Invisible");
         O("ForInvisible");
-        A<EndGame>("EndGame");
-        A<Hint>("Hint");
-        A<ClearButton>("ClearButton");
-        A<BackButton>("BackButton");
-        A<MedalAttacher>("MedalAttacher");
-        A<SICamera>("SICamera");
-        A<RollBack>("RollBack");
         A<Mirror>("Mirror").gameObject.AddComponent<ReflectionProbe>();
-        A<RP1>("RP1");
         Collider bottom = A<Collider>("Bottom", 0, 500, 0);
         bottom.isTrigger = true;
         bottom.size = new Vector3(100, 2, 100);
         bottom.gameObject.AddComponent<Bottom>();
-        A<PuzzleManage>("PuzzleManage");
         GameObject arrow = O("Arrow", 0, 300, 0);
         arrow.AddComponent<ArrowActive>();
         foreach (string name in new[] { "ArrowX1", "ArrowX2", "ArrowY1", "ArrowY2", "ArrowZ1", "ArrowZ2" })

@@ -9,9 +9,7 @@ public class MechanicsTests
     [Fact]
     public void RainFadesWithTheDistanceToItsPointAndClearsWithinThree()
     {
-        Play play = new Play(false, 18);
-        play.ToBoard();
-        play.Enter(18);
+        Play play = Play.In(18);
         Renderer rain = Play.Get<Renderer>("Rain");
         Assert.Equal(0f, rain.material.color.a);
         play.Do("orbit -27 399", "zoom 153", "button ClearButton");
@@ -26,9 +24,7 @@ public class MechanicsTests
     [Fact]
     public void LastLeafsVerticalWindowMovesWithTheDistance()
     {
-        Play play = new Play(false, 19);
-        play.ToBoard();
-        play.Enter(19);
+        Play play = Play.In(19);
         play.Do("orbit 1080 325", "zoom 190", "button ClearButton");
         Assert.Equal(3f, Play.Phase);
         play.Do("zoom 153");
@@ -39,9 +35,7 @@ public class MechanicsTests
     [Fact]
     public void CreationBringsUpTheCubesStageAndClearsAtAnyView()
     {
-        Play play = new Play(false, 22);
-        play.ToBoard();
-        play.Enter(22);
+        Play play = Play.In(22);
         Assert.Equal(1, Play.Get<StageClearP>().Ready);
         play.Do("button Hint", "wait 0.5");
         Assert.Equal("Hint 22.2.", Play.Texts);
@@ -70,9 +64,7 @@ public class MechanicsTests
     [Fact]
     public void RockedDropsAGroupAtEachOfFiveViewsThenClears()
     {
-        Play play = new Play(false, 23);
-        play.ToBoard();
-        play.Enter(23);
+        Play play = Play.In(23);
         play.View(0, 26, 80);
         play.Do("button ClearButton");
         Assert.Equal(3f, Play.Phase);
@@ -108,9 +100,7 @@ public class MechanicsTests
     [Fact]
     public void HorizonFollowsTheCamerasPlaceAndClearsAtItsLevelView()
     {
-        Play play = new Play(false, 24);
-        play.ToBoard();
-        play.Enter(24);
+        Play play = Play.In(24);
         Renderer horizon = Play.Get<Renderer>("Horizon");
         foreach (float[] view in new[] { new[] { 90f, 60, 80 }, new[] { 90f, 0, 80 } })
         {
@@ -126,9 +116,7 @@ public class MechanicsTests
     [Fact]
     public void TheInGameCameraTakesAPictureThenClearsAtTheSecondView()
     {
-        Play play = new Play(false, 25);
-        play.ToBoard();
-        play.Enter(25);
+        Play play = Play.In(25);
         Assert.Equal(107f, Play.Get<Transform>("LookTarget").position.y);
         Mirror mirror = Play.Get<Mirror>();
         int renders = 0;
@@ -162,9 +150,7 @@ public class MechanicsTests
     [Fact]
     public void NatureClearsOnlyWhileTheCameraIsInsideItsTrigger()
     {
-        Play play = new Play(false, 26);
-        play.ToBoard();
-        play.Enter(26);
+        Play play = Play.In(26);
         play.View(0, 18.4f, 45);
         play.Do("button ClearButton");
         Assert.Equal(3f, Play.Phase);
@@ -177,9 +163,7 @@ public class MechanicsTests
     [Fact]
     public void LastClearsAtItsViewAndOwnsNothing()
     {
-        Play play = new Play(false, 28);
-        play.ToBoard();
-        play.Enter(28);
+        Play play = Play.In(28);
         play.View(0, 45, 70);
         Assert.Equal("Clear text 31.", play.Clear());
         Assert.Equal("1" + new string('0', 26) + "1", Have(play));
@@ -188,9 +172,7 @@ public class MechanicsTests
     [Fact]
     public void SeventeenOwnsNineteenWhichOwnsTwentyWhichOwnsTwentyOne()
     {
-        Play play = new Play(false, 17);
-        play.ToBoard();
-        play.Enter(17);
+        Play play = Play.In(17);
         play.View(125, 49, 70);
         play.Clear();
         Assert.Equal("101", Have(play).Substring(16, 3));

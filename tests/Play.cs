@@ -69,6 +69,15 @@ public class Play
     public void ToDesk() { Do("click GameStart"); Until(1); }
     public void ToBoard() { ToDesk(); Do("click MoveToSS"); Until(2); }
 
+    // A save that owns the stage, then the board, then the stage, ready to play (phase 3).
+    public static Play In(int stage, params int[] owned)
+    {
+        Play play = new Play(false, owned.Append(stage).ToArray());
+        play.ToBoard();
+        play.Enter(stage);
+        return play;
+    }
+
     // From the board: presses on the stage's cell and closes its intro with clicks.
     public void Enter(int stage)
     {

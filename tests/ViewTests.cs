@@ -7,9 +7,7 @@ public class ViewTests
     [Fact]
     public void BridgeGivesSilverAtItsFirstViewAndGoldAtItsSecond()
     {
-        Play play = new Play(false, 2);
-        play.ToBoard();
-        play.Enter(2);
+        Play play = Play.In(2);
         play.Do("orbit 225 300", "zoom 79");
         play.Clear();
         Assert.Equal((0.5f, 1), (play.Stored().StageClear[1], play.Stored().StageHave[2]));
@@ -27,9 +25,7 @@ public class ViewTests
     [Fact]
     public void OrthographicStagesZoomBySizeAndClearBackToThePerspectiveCamera()
     {
-        Play play = new Play(false, 9, 21);
-        play.ToBoard();
-        play.Enter(9);
+        Play play = Play.In(9, 21);
         Camera ortho = Play.Get<Camera>("Ocamera");
         Assert.Equal(22f, ortho.orthographicSize);
         play.Do("scroll 20");
@@ -54,9 +50,7 @@ public class ViewTests
     [Fact]
     public void LifeTrickGivesSilverAtEitherViewThenGoldAtTheOther()
     {
-        Play play = new Play(false, 6);
-        play.ToBoard();
-        play.Enter(6);
+        Play play = Play.In(6);
         play.Do("orbit 450 355");
         play.Clear();
         Assert.Equal(0.77f, play.Stored().StageClear[5], 3);
@@ -90,9 +84,7 @@ public class ViewTests
     [Fact]
     public void TheKeyOpensWhenAllSevenBlocksStandInPlace()
     {
-        Play play = new Play(false, 27);
-        play.ToBoard();
-        play.Enter(27);
+        Play play = Play.In(27);
         play.Do("zoom 100", "orbit 675 275", "button ClearButton");
         Assert.Equal(3f, Play.Phase);
 
