@@ -292,8 +292,9 @@ public static class Game
         if (Host.Find("StageRocked").activeInHierarchy)
             line += $" rocks={Host.Objects.Count(o => o.tag == "Rocked" && o.activeSelf)} rocked={clearp.Rocked}";
         if (Host.Find("StageI").activeInHierarchy) line += $" icam={V(Find<SICamera>().phase)}";
+        PuzzleManage puzzle = Find<PuzzleManage>();
         if (Host.Find("StageKey").activeInHierarchy)
-            line += $" locked={Host.Objects.Select(o => o.GetComponent<MonoBehaviour>()).Count(b => b != null && b.GetType().Name.StartsWith("MovePuzzle") && (bool)b.GetType().GetField("Locked").GetValue(b))} light={V(Find<Light>().intensity)}";
+            line += $" locked={new[] { puzzle.mp1.Locked, puzzle.mp2.Locked, puzzle.mp3.Locked, puzzle.mp4.Locked, puzzle.mp5.Locked, puzzle.mp6.Locked, puzzle.mp7.Locked }.Count(l => l)} light={V(Find<Light>().intensity)}";
         return line;
     }
 }
