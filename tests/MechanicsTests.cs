@@ -55,6 +55,17 @@ public class MechanicsTests
         Assert.False(Host.Find("StageCity").activeSelf);
         play.Enter(22);
         Assert.Equal(121, Host.Find("Cube-15,121,0").transform.position.y);
+        play.Do("wait 1", "click Cube0,121,15", "wait 2");
+        Assert.Equal(2, Play.Get<StageSelect>().StageNum);
+        Assert.Equal("Clear text 30.", play.Clear());
+        Assert.Equal(("G22", 0f), (Play.Field(play.Line, "medals"), play.Stored().StageClear[1]));
+
+        play.Enter(22);
+        play.Do("wait 1", "click Cube-15,121,0", "wait 2");
+        play.Back();
+        play.Enter(1);
+        play.Do("button ClearButton");
+        Assert.Equal(3f, Play.Phase);
     }
 
     static readonly float[][] RockedViews = { new[] { 332f, 32, 80 }, new[] { 255f, 0, 49 }, new[] { 320f, 48, 80 }, new[] { 52f, 2, 80 }, new[] { 177f, 26, 80 } };
@@ -181,6 +192,10 @@ public class MechanicsTests
         play.Clear();
         play.Enter(20);
         play.View(0, 45, 22);
+        play.Clear();
+        Assert.Equal("101110", Have(play).Substring(16, 6));
+        play.Enter(17);
+        play.View(125, 49, 70);
         play.Clear();
         Assert.Equal("101110", Have(play).Substring(16, 6));
     }

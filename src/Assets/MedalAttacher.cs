@@ -18,7 +18,7 @@ public class MedalAttacher : MonoBehaviour
     {
         if(stageselect.Clear)
         {
-            if(stageselect.StageNum == 2)
+            if(stageselect.StageNum == 2 && stageclearp.Ready != 3)
             {
                 if(datasave.StageClear[1] == 0)
                 {
@@ -44,7 +44,7 @@ public class MedalAttacher : MonoBehaviour
                     Call();
                 }
             }
-            else if(stageselect.StageNum == 6)
+            else if(stageselect.StageNum == 6 && stageclearp.Ready != 3)
             {
                 if (datasave.StageClear[5] == 0.3f || datasave.StageClear[5] == 0.7f)
                 {

@@ -500,7 +500,7 @@ public class StageClearP : MonoBehaviour
         {
             phasechecking.Phase = 2;
         }
-        else if (datasave.StageHave[stageselect.StageNum] == 0 && stageselect.StageNum < 21)
+        else if (datasave.StageHave[stageselect.StageNum] == 0 && stageselect.StageNum < 21 && stageselect.StageNum != 17)
         {
             datasave.StageHave[stageselect.StageNum] = 1;
         }

@@ -176,7 +176,7 @@ public class MusicBoxScreen : MonoBehaviour {
 			for(int i = 0;i < 40;i++){
 				yield return new WaitForSeconds (0.01f);
 				start.volume = now * (40 - i) / 40f;
-				if (i == 39) {
+				if (i == 39 && MusicNumber != 1) {
 					start.Stop ();
 				}
 			}
@@ -184,7 +184,7 @@ public class MusicBoxScreen : MonoBehaviour {
 			for(int i = 0;i < 40;i++){
 				yield return new WaitForSeconds (0.01f);
 				society.volume = now * (40 - i) / 40f;
-				if (i == 39) {
+				if (i == 39 && MusicNumber != 2) {
 					society.Stop ();
 				}
 			}
@@ -192,7 +192,7 @@ public class MusicBoxScreen : MonoBehaviour {
 			for(int i = 0;i < 40;i++){
 				yield return new WaitForSeconds (0.01f);
 				war.volume = now * (40 - i) / 40f;
-				if (i == 39) {
+				if (i == 39 && MusicNumber != 3) {
 					war.Stop ();
 				}
 			}
@@ -200,7 +200,7 @@ public class MusicBoxScreen : MonoBehaviour {
 			for(int i = 0;i < 40;i++){
 				yield return new WaitForSeconds (0.01f);
 				vision.volume = now * (40 - i) / 40f;
-				if (i == 39) {
+				if (i == 39 && MusicNumber != 4) {
 					vision.Stop ();
 				}
 			}
@@ -208,7 +208,7 @@ public class MusicBoxScreen : MonoBehaviour {
 			for(int i = 0;i < 40;i++){
 				yield return new WaitForSeconds (0.01f);
 				mystery.volume = now * (40 - i) / 40f;
-				if (i == 39) {
+				if (i == 39 && MusicNumber != 5) {
 					mystery.Stop ();
 				}
 			}
@@ -216,7 +216,7 @@ public class MusicBoxScreen : MonoBehaviour {
 			for(int i = 0;i < 40;i++){
 				yield return new WaitForSeconds (0.01f);
 				music.volume = now * (40 - i) / 40f;
-				if (i == 39) {
+				if (i == 39 && MusicNumber != 6) {
 					music.Stop ();
 				}
 			}
@@ -224,7 +224,7 @@ public class MusicBoxScreen : MonoBehaviour {
 			for(int i = 0;i < 40;i++){
 				yield return new WaitForSeconds (0.01f);
 				nature.volume = now * (40 - i) / 40f;
-				if (i == 39) {
+				if (i == 39 && MusicNumber != 7) {
 					nature.Stop ();
 				}
 			}
@@ -232,7 +232,7 @@ public class MusicBoxScreen : MonoBehaviour {
 			for(int i = 0;i < 40;i++){
 				yield return new WaitForSeconds (0.01f);
 				love.volume = now * (40 - i) / 40f;
-				if (i == 39) {
+				if (i == 39 && MusicNumber != 8) {
 					love.Stop ();
 				}
 			}
@@ -240,7 +240,7 @@ public class MusicBoxScreen : MonoBehaviour {
 			for(int i = 0;i < 40;i++){
 				yield return new WaitForSeconds (0.01f);
 				woe.volume = now * (40 - i) / 40f;
-				if (i == 39) {
+				if (i == 39 && MusicNumber != 9) {
 					woe.Stop ();
 				}
 			}
@@ -248,7 +248,7 @@ public class MusicBoxScreen : MonoBehaviour {
 			for(int i = 0;i < 40;i++){
 				yield return new WaitForSeconds (0.01f);
 				puzzle.volume = now * (40 - i) / 40f;
-				if (i == 39) {
+				if (i == 39 && MusicNumber != 10) {
 					puzzle.Stop ();
 				}
 			}
@@ -256,7 +256,7 @@ public class MusicBoxScreen : MonoBehaviour {
 			for(int i = 0;i < 40;i++){
 				yield return new WaitForSeconds (0.01f);
 				creation.volume = now * (40 - i) / 40f;
-				if (i == 39) {
+				if (i == 39 && MusicNumber != 11) {
 					creation.Stop ();
 				}
 			}
@@ -264,7 +264,7 @@ public class MusicBoxScreen : MonoBehaviour {
 			for(int i = 0;i < 40;i++){
 				yield return new WaitForSeconds (0.01f);
 				hope.volume = now * (40 - i) / 40f;
-				if (i == 39) {
+				if (i == 39 && MusicNumber != 12) {
 					hope.Stop ();
 				}
 			}
@@ -272,7 +272,7 @@ public class MusicBoxScreen : MonoBehaviour {
 			for(int i = 0;i < 40;i++){
 				yield return new WaitForSeconds (0.01f);
 				title.volume = now * (40 - i) / 40f;
-				if (i == 39) {
+				if (i == 39 && MusicNumber != 13) {
 					title.Stop ();
 				}
 			}

@@ -61,6 +61,7 @@ public class StageStart : MonoBehaviour
             transform.position = new Vector3(0, 40, 0);
             stageselect.Clear = false;
             stageselect.finish = false;
+            stageclearp.Ready = 0;
             Activate = true;
             if (stageselect.StageNum == 1)
             {
