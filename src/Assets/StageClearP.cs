@@ -114,8 +114,8 @@ public class StageClearP : MonoBehaviour
                 }
                 else if (stageselect.StageNum == 19)
                 {
-                    double and = 46.5 - (cameramoving.CDistance / 5) * 2;
-                    if (cameramoving.CDistance > 35f && cameramoving.CDistance < 66f && and - 3 < cameramoving.VerticalAngle && cameramoving.VerticalAngle < and && 213f < cameramoving.HorizontalAngle && cameramoving.HorizontalAngle < 219f)
+                    double verticalLimit = 46.5 - (cameramoving.CDistance / 5) * 2;
+                    if (cameramoving.CDistance > 35f && cameramoving.CDistance < 66f && verticalLimit - 3 < cameramoving.VerticalAngle && cameramoving.VerticalAngle < verticalLimit && 213f < cameramoving.HorizontalAngle && cameramoving.HorizontalAngle < 219f)
                     {
                         tw.index_of_string = 20;
                         phasechecking.Phase = 2.9f;

@@ -7,13 +7,13 @@ public Text End;
 public bool timerA;
 public float timer;
 	void Update() {
-		Color keynum = EndText.color;
-		Color keynum1 = End.color;
+		Color endTextColor = EndText.color;
+		Color endColor = End.color;
 		if(Input.GetKeyDown(KeyCode.Escape) && timerA==false) {
-			keynum.a = 1;
-			keynum1.a = 1;
-			EndText.color = keynum;
-			End.color = keynum1;
+			endTextColor.a = 1;
+			endColor.a = 1;
+			EndText.color = endTextColor;
+			End.color = endColor;
 			timerA = true;
 		}
 		else if(Input.GetKeyDown(KeyCode.Escape) && timerA ==true) {
@@ -23,12 +23,12 @@ public float timer;
 		timer += Time.deltaTime;
 		}
 		if(timer >= 0.5f) {
-			keynum.a -= 1.5f*Time.deltaTime;
-			keynum1.a -= 1.5f*Time.deltaTime;
-			EndText.color = keynum;
-			End.color = keynum1;
+			endTextColor.a -= 1.5f*Time.deltaTime;
+			endColor.a -= 1.5f*Time.deltaTime;
+			EndText.color = endTextColor;
+			End.color = endColor;
 
-			if(keynum.a <= 0) {
+			if(endTextColor.a <= 0) {
 			timerA = false;
 			timer = 0;
 			}

@@ -16,7 +16,7 @@ public class TW_MultiStrings_Regular : MonoBehaviour
 
     private string ORIGINAL_TEXT;
     private float time = 0;
-    private int сharIndex;
+    private int charIndex;
     public int index_of_string;
     public bool start;
     private List<int> n_l_list; // Positions of the "\n" characters in the current string
@@ -53,13 +53,13 @@ public class TW_MultiStrings_Regular : MonoBehaviour
     {
         start = true;
         ORIGINAL_TEXT = MultiStrings[index_of_string];
-        сharIndex = 0;
+        charIndex = 0;
         time = 0;
     }
 
     public void SkipTypewriter()
     {
-        сharIndex = ORIGINAL_TEXT.Length-1;
+        charIndex = ORIGINAL_TEXT.Length-1;
     }
 
     void NewLineCheck(string S)
@@ -74,11 +74,11 @@ public class TW_MultiStrings_Regular : MonoBehaviour
     IEnumerator MakeTypewriterText(string ORIGINAL, string POINTER)
     {
         start = false;  // Stop Update from starting another step until this one is done.
-        if (сharIndex != ORIGINAL.Length + 1)   //  Stops once all characters have been printed.
+        if (charIndex != ORIGINAL.Length + 1)   //  Stops once all characters have been printed.
         {
             string emptyString = new string(' ', ORIGINAL.Length - POINTER.Length); //  ‘Empty string’ means the character string for adjustment of space. 
-            string TEXT = ORIGINAL.Substring(0, сharIndex); //  The part of the string typed so far.
-            if (сharIndex < ORIGINAL.Length) TEXT += POINTER + emptyString.Substring(сharIndex);       //  Append the pointer and padding while typing is in progress.
+            string TEXT = ORIGINAL.Substring(0, charIndex); //  The part of the string typed so far.
+            if (charIndex < ORIGINAL.Length) TEXT += POINTER + emptyString.Substring(charIndex);       //  Append the pointer and padding while typing is in progress.
             gameObject.GetComponent<Text>().text = TEXT;
 
             time++;
@@ -93,11 +93,11 @@ public class TW_MultiStrings_Regular : MonoBehaviour
     {
         start = false;
 
-        if (сharIndex != ORIGINAL.Length + 1)
+        if (charIndex != ORIGINAL.Length + 1)
         {
             string emptyString = new string(' ', ORIGINAL.Length - POINTER.Length);
-            string TEXT = ORIGINAL.Substring(0, сharIndex);
-            if (сharIndex < ORIGINAL.Length) TEXT += POINTER + emptyString.Substring(сharIndex);
+            string TEXT = ORIGINAL.Substring(0, charIndex);
+            if (charIndex < ORIGINAL.Length) TEXT += POINTER + emptyString.Substring(charIndex);
             TEXT = InsertNewLine(TEXT, List);   //  It just add one another function. 
             gameObject.GetComponent<Text>().text = TEXT;
 
@@ -130,7 +130,7 @@ public class TW_MultiStrings_Regular : MonoBehaviour
     string InsertNewLine(string _TEXT, List<int> _List)
     {
         for (int a = 0; a < _List.Count; a++)
-            if (сharIndex - 1 < _List[a]) _TEXT = _TEXT.Insert(_List[a], "\n");
+            if (charIndex - 1 < _List[a]) _TEXT = _TEXT.Insert(_List[a], "\n");
 
         return _TEXT;
     }
@@ -146,7 +146,7 @@ public class TW_MultiStrings_Regular : MonoBehaviour
         if (time == timeOut)
         {
             time = 0;
-            сharIndex++;
+            charIndex++;
         }
     }
 }
