@@ -79,7 +79,7 @@ public class MedalAttacher : MonoBehaviour
 
     private void Call()
     {
-        GameObject newMedal = Instantiate(MedalCall(), GetInstantiatePosition(), Quaternion.Euler(90f, 0f, 90f));
+        Instantiate(MedalCall(), GetInstantiatePosition(), Quaternion.Euler(90f, 0f, 90f));
     }
 
     private GameObject MedalCall()

@@ -333,8 +333,7 @@ public class StageClearP : MonoBehaviour
         Color COL = Flesh.color;
         COL.a = 1f;
         Flesh.color = COL;
-        int ClearCheck;
-        ClearCheck = 0;
+        int ClearCheck = 0;
         for (int i = 0; i < 21; i++)
         {
             COL.a = 1f - 0.05f * i;
@@ -404,8 +403,7 @@ public class StageClearP : MonoBehaviour
         cameramoving.HorizontalAngle = 0;
         cameramoving.CDistance = 39;
         sicamera.phase = 3.5f;
-        int StageHaveChecker;
-        StageHaveChecker = 0;
+        int StageHaveChecker = 0;
         for (int i = 0; i < 21; i++)
         {
             if (datasave.StageHave[i] == 1)
@@ -413,8 +411,7 @@ public class StageClearP : MonoBehaviour
                 StageHaveChecker += 1;
             }
         }
-        int StageClearChecker;
-        StageClearChecker = 0;
+        int StageClearChecker = 0;
         for (int i = 0; i < 21; i++)
         {
             if (datasave.StageClear[i] == 1)

@@ -38,8 +38,8 @@ public class BackButton : MonoBehaviour {
 		for(int i=0; i<100; i++) {
 			Mx = DeltaRX - DeltaRX/100*i;
 			My = cameramoving.HorizontalAngle-DeltaRY/100*i;
-			Lx = 120f-((float)i*0.7f);
-			Ly = ((float)i*0.9f);
+			Lx = 120f-(i*0.7f);
+			Ly = (i*0.9f);
 			yield return new WaitForSeconds(0.01f);
 			MCamera.transform.position = new Vector3(MCamera.transform.position.x-DeltaPX/100,
 				MCamera.transform.position.y-DeltaPY/100,
@@ -68,8 +68,8 @@ public class BackButton : MonoBehaviour {
 			for(int i=0; i<100; i++) {
 			Mx = DeltaRX - DeltaRX/100*i;
 			My = cameramovingo.HorizontalAngle-DeltaRY/100*i;
-			Lx = 120f-((float)i*0.7f);
-			Ly = ((float)i*0.9f);
+			Lx = 120f-(i*0.7f);
+			Ly = (i*0.9f);
 				yield return new WaitForSeconds(0.01f);
 			Ocamera.transform.position = new Vector3(Ocamera.transform.position.x-DeltaPX/100,
 				Ocamera.transform.position.y-DeltaPY/100,

@@ -19,12 +19,12 @@ public class DataSave : MonoBehaviour {
 			if (StageClear [i] == 1) {
 
 				silver = false;
-				GameObject clone = Instantiate (MedalCall (), GetInstantiatePositionF(), Quaternion.Euler (90f, 0f, 90f));
+				Instantiate (MedalCall (), GetInstantiatePositionF(), Quaternion.Euler (90f, 0f, 90f));
 			}
 			else if (StageClear [i] != 1 && StageClear [i] != 0) {
 				
 				silver = true;
-				GameObject clone = Instantiate (MedalCall (), GetInstantiatePositionF(), Quaternion.Euler (90f, 0f, 90f));
+				Instantiate (MedalCall (), GetInstantiatePositionF(), Quaternion.Euler (90f, 0f, 90f));
 				
 			}
 		}
