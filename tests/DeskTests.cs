@@ -54,8 +54,9 @@ public class DeskTests
         play.Do("click MusicNumberDown", "click MusicNumberDown", "wait 0.8");
         Assert.Equal("No. 12 HOPE IS IN OUR INSIDE", Play.Get<Text>("MusicBox").text);
         Assert.Equal("hope", Play.Field(play.Line, "music"));
-        play.Do("click MusicNumberUp", "click MusicNumberDown", "wait 0.8");
+        play.Do("click MusicNumberUp", "click MusicNumberDown", "click MoveBack", "wait 0.8");
         Assert.Equal("hope", Play.Field(play.Line, "music"));
+        Assert.Equal(Play.Get<BGMSetting>().BGMvol, Play.Get<AudioSource>("hope").volume);
     }
 
     [Fact]

@@ -175,104 +175,143 @@ public class MusicBoxScreen : MonoBehaviour {
 		if (BeforeM == 1) {
 			for(int i = 0;i < 40;i++){
 				yield return new WaitForSeconds (0.01f);
+				if (MusicNumber == 1) {
+					yield break;
+				}
 				start.volume = now * (40 - i) / 40f;
-				if (i == 39 && MusicNumber != 1) {
+				if (i == 39) {
 					start.Stop ();
 				}
 			}
 		} else if (BeforeM == 2) {
 			for(int i = 0;i < 40;i++){
 				yield return new WaitForSeconds (0.01f);
+				if (MusicNumber == 2) {
+					yield break;
+				}
 				society.volume = now * (40 - i) / 40f;
-				if (i == 39 && MusicNumber != 2) {
+				if (i == 39) {
 					society.Stop ();
 				}
 			}
 		} else if (BeforeM == 3) {
 			for(int i = 0;i < 40;i++){
 				yield return new WaitForSeconds (0.01f);
+				if (MusicNumber == 3) {
+					yield break;
+				}
 				war.volume = now * (40 - i) / 40f;
-				if (i == 39 && MusicNumber != 3) {
+				if (i == 39) {
 					war.Stop ();
 				}
 			}
 		} else if (BeforeM == 4) {
 			for(int i = 0;i < 40;i++){
 				yield return new WaitForSeconds (0.01f);
+				if (MusicNumber == 4) {
+					yield break;
+				}
 				vision.volume = now * (40 - i) / 40f;
-				if (i == 39 && MusicNumber != 4) {
+				if (i == 39) {
 					vision.Stop ();
 				}
 			}
 		} else if (BeforeM == 5) {
 			for(int i = 0;i < 40;i++){
 				yield return new WaitForSeconds (0.01f);
+				if (MusicNumber == 5) {
+					yield break;
+				}
 				mystery.volume = now * (40 - i) / 40f;
-				if (i == 39 && MusicNumber != 5) {
+				if (i == 39) {
 					mystery.Stop ();
 				}
 			}
 		} else if (BeforeM == 6) {
 			for(int i = 0;i < 40;i++){
 				yield return new WaitForSeconds (0.01f);
+				if (MusicNumber == 6) {
+					yield break;
+				}
 				music.volume = now * (40 - i) / 40f;
-				if (i == 39 && MusicNumber != 6) {
+				if (i == 39) {
 					music.Stop ();
 				}
 			}
 		} else if (BeforeM == 7) {
 			for(int i = 0;i < 40;i++){
 				yield return new WaitForSeconds (0.01f);
+				if (MusicNumber == 7) {
+					yield break;
+				}
 				nature.volume = now * (40 - i) / 40f;
-				if (i == 39 && MusicNumber != 7) {
+				if (i == 39) {
 					nature.Stop ();
 				}
 			}
 		} else if (BeforeM == 8) {
 			for(int i = 0;i < 40;i++){
 				yield return new WaitForSeconds (0.01f);
+				if (MusicNumber == 8) {
+					yield break;
+				}
 				love.volume = now * (40 - i) / 40f;
-				if (i == 39 && MusicNumber != 8) {
+				if (i == 39) {
 					love.Stop ();
 				}
 			}
 		} else if (BeforeM == 9) {
 			for(int i = 0;i < 40;i++){
 				yield return new WaitForSeconds (0.01f);
+				if (MusicNumber == 9) {
+					yield break;
+				}
 				woe.volume = now * (40 - i) / 40f;
-				if (i == 39 && MusicNumber != 9) {
+				if (i == 39) {
 					woe.Stop ();
 				}
 			}
 		} else if (BeforeM == 10) {
 			for(int i = 0;i < 40;i++){
 				yield return new WaitForSeconds (0.01f);
+				if (MusicNumber == 10) {
+					yield break;
+				}
 				puzzle.volume = now * (40 - i) / 40f;
-				if (i == 39 && MusicNumber != 10) {
+				if (i == 39) {
 					puzzle.Stop ();
 				}
 			}
 		} else if (BeforeM == 11) {
 			for(int i = 0;i < 40;i++){
 				yield return new WaitForSeconds (0.01f);
+				if (MusicNumber == 11) {
+					yield break;
+				}
 				creation.volume = now * (40 - i) / 40f;
-				if (i == 39 && MusicNumber != 11) {
+				if (i == 39) {
 					creation.Stop ();
 				}
 			}
 		} else if (BeforeM == 12) {
 			for(int i = 0;i < 40;i++){
 				yield return new WaitForSeconds (0.01f);
+				if (MusicNumber == 12) {
+					yield break;
+				}
 				hope.volume = now * (40 - i) / 40f;
-				if (i == 39 && MusicNumber != 12) {
+				if (i == 39) {
 					hope.Stop ();
 				}
 			}
 		} else if (BeforeM == 13) {
 			for(int i = 0;i < 40;i++){
 				yield return new WaitForSeconds (0.01f);
+				if (MusicNumber == 13) {
+					yield break;
+				}
 				title.volume = now * (40 - i) / 40f;
-				if (i == 39 && MusicNumber != 13) {
+				if (i == 39) {
 					title.Stop ();
 				}
 			}
